@@ -111,12 +111,13 @@ public class JobTests
     public void BasicAttackTimedAndHurtsEnteringEnemy()
     {
         var animator = Get<Animator>("BasicAttack");
-        int frames = 0;
+        while (!animator.GetBool("BasicAttack"))
+            Play(1);
+        Play(1);
+        int frames = 1;
         for (; !animator.GetBool("BasicAttack"); frames++)
             Play(1);
-        Assert.InRange(frames, 26, 27);
-        Play(1);
-        Assert.False(animator.GetBool("BasicAttack"));
+        Assert.InRange(frames, 25, 26);
         stat.atkSpell = 1.5f;
         var ennemy = Spawn(3, 0, 0);
         Play(1);
@@ -200,7 +201,7 @@ public class JobTests
         upgrades.IncreaseGlobalDamage();
         Assert.Equal(1.1f, stat.atkSpell);
         upgrades.UnlockOrbital();
-        Assert.True(upgrades.spell[0].activeSelf);
+        Assert.Equal((true, true), (upgrades.spell[0].activeSelf, upgrades.increaseRadiusOrbital.activeSelf));
         Assert.Null(GameObject.Find("UnlockOrbital"));
         upgrades.IncreaseRadiusOrbital();
         Assert.Equal(2, upgrades.orbitManager.transform.localScale.x);
