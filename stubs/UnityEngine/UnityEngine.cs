@@ -1,4 +1,4 @@
-// A plain stand-in for the Unity engine, which can't run here: what the scripts call, and what the example and tests drive.
+// A plain stand-in for the Unity engine: what the scripts call, and what the example and tests drive.
 using System;
 using System.Collections.Generic;
 using System.Linq;
