@@ -18,7 +18,7 @@ public class PlayerStat : MonoBehaviour
 
     public Animator animatorBasicAttack;
 
-    private float count2;
+    private float atkTimer;
 
     public void Start()
     {
@@ -46,16 +46,16 @@ public class PlayerStat : MonoBehaviour
 
     public void BasicAttack()
     {
-        if (count2 >= atkSpeed)
+        if (atkTimer >= atkSpeed)
         {
             animatorBasicAttack.SetBool("BasicAttack", true);
 
-            count2 = 0;
+            atkTimer = 0;
         }
         else
         {
             animatorBasicAttack.SetBool("BasicAttack", false);
         }
-        count2 += Time.deltaTime;
+        atkTimer += Time.deltaTime;
     }
 }
