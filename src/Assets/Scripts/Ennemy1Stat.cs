@@ -31,9 +31,9 @@ public class Ennemy1Stat : MonoBehaviour
         Physics2D.IgnoreCollision(col, GetComponent<Collider2D>());
     }
 
-    public void OnTriggerEnter2D(Collider2D name)
+    public void OnTriggerEnter2D(Collider2D collision)
     {
-        if (name.tag == "BasicAttack")
+        if (collision.tag == "BasicAttack")
         {
             playerStat = GameObject.Find("Player").GetComponent<PlayerStat>();
             life -= playerStat.atkPlayer * playerStat.atkSpell;

@@ -25,11 +25,11 @@ public class PlayerStat : MonoBehaviour
         lifePlayer = maxLifePlayer;
     }
 
-    public void OnTriggerStay2D(Collider2D name)
+    public void OnTriggerStay2D(Collider2D collision)
     {
-        if (name.tag == "ennemy")
+        if (collision.tag == "ennemy")
         {
-            Ennemy1Stat ennemy1Stat = name.GetComponent<Ennemy1Stat>();
+            Ennemy1Stat ennemy1Stat = collision.GetComponent<Ennemy1Stat>();
             lifePlayer -= ennemy1Stat.atk;
         }
     }
