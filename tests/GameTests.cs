@@ -5,12 +5,12 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-public class JobTests
+public class GameTests
 {
     PlayerStat stat;
     SpawnEnnemyManager spawner;
 
-    public JobTests()
+    public GameTests()
     {
         Time.timeScale = 1;
         XpBar.GameIsPaused = false;
